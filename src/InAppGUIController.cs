@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[RequireComponent(typeof(PanelAnimationInfo))] 
+public class InAppGUIController : MonoBehaviour {
+
+	private PanelAnimationInfo panelAnimation;
+	
+
+
+	void Awake(){
+		panelAnimation = GetComponent<PanelAnimationInfo>();
+		if(panelAnimation == null){
+			Debug.LogError("InAppGUIController, PanelAnimation == null!");
+		}
+	}
+	
+	public void showPopup(bool show){
+		panelAnimation.Animate(show, false);
+	}
+	/// <summary>
+	/// Ignores animation parameter
+	/// </summary>
+	public void forceShowPopup(bool show){
+		NGUITools.SetActive(gameObject, show);
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class InAppGUISerialized{
+
+	public Transform GemContainer;
+	private UILabel gems;
+	public Transform GoldContainer;
+	private UILabel gold;
+	public UILabel Title;
+	public UILabel Cost;
+	public UILabel Gems{
+		get{return gems;}
+		set{gems =value;}
+	}
+	public UILabel Gold{
+		get{return gold;}
+		set{gold =value;}
+	}
+}
