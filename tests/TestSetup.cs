@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using GoogleAnalyticsV3;
+using UnionAssets.FLE;
 using UnityEngine;
 using UnityEngine.Cloud.Analytics;
 using Xunit;
@@ -31,6 +32,8 @@ public static class TestSetup
 		UnityAnalytics.events.Clear();
 		Environment.SetEnvironmentVariable("BRAINCLOUD_PROPERTIES", propertiesFile);
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		SA_Singleton<AndroidInAppPurchaseManager>.instance.answerPaid = false;
+		SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.purchases.Clear();
 	}
 
 	public static void run(float seconds)
