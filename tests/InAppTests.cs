@@ -16,6 +16,7 @@ public class Receiver : MonoBehaviour
 	void online() { calls.Add("online"); }
 	void offline() { calls.Add("offline"); }
 	void closed() { calls.Add("closed"); }
+	void collected(GameObject key) { calls.Add("collected " + key.name); }
 }
 
 public class InAppTests
