@@ -118,9 +118,10 @@ public class BrainCloudConnect : MonoBehaviour {
 			OnSuccess_Authenticate,
 			OnError_Authenticate);
 
+		timeAuthenticateStarted = Time.time;
+
 		// The timer runs only on the connector scene, so a re-auth after resume never forces a
 		// scene load; it is started by name so StopCoroutine by name can cancel it.
-		timeAuthenticateStarted = Time.time;
 		if(Application.loadedLevelName == SceneManager.backendConnector && !didLeftBackendConnector)
 		StartCoroutine("checkIfTimeoutReached");
 		
