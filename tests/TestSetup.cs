@@ -18,6 +18,8 @@ public static class TestSetup
 
 	public static void reset(string propertiesFile = null)
 	{
+		// the device's number format: the game parses and prints numbers in it
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		PlayerPrefs.DeleteAll();
 		relaunch(propertiesFile);
 	}
@@ -32,6 +34,7 @@ public static class TestSetup
 		UnityAnalytics.events.Clear();
 		Environment.SetEnvironmentVariable("BRAINCLOUD_PROPERTIES", propertiesFile);
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Localization.language = Localization.knownLanguages[0];
 		SA_Singleton<AndroidInAppPurchaseManager>.instance.answerPaid = false;
 		SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.purchases.Clear();
 	}
