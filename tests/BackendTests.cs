@@ -100,6 +100,14 @@ public class BackendTests
 
 		Assert.Equal(8, RaterController.maxAskCount);
 		Assert.Equal(SceneManager.mainMenu, Application.loadedLevelName);
+
+		// a property without a value throws inside the answer: the loop goes on and the timeout leaves
+		reset(properties(@"{ ""rater_maxAskCount"": { ""name"": ""rater_maxAskCount"", ""value"": null } }"));
+		startConnector();
+		run(7.8f);
+		Assert.Equal(SceneManager.backendConnector, Application.loadedLevelName);
+		run(0.4f);
+		Assert.Equal(1, menuLoads);
 	}
 
 	[Fact]

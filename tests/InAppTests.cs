@@ -29,7 +29,8 @@ public class InAppTests
 		InAppController controller = store.AddComponent<InAppController>();
 		controller.Gems = new GameObject("Gems").AddComponent<UILabel>();
 		controller.Gold = new GameObject("Gold").AddComponent<UILabel>();
-		Engine.tick(Program.FRAME_TIME);
+		// Start sets billing up; its answers come on the next frames
+		run(0.1f);
 		return controller;
 	}
 
@@ -93,6 +94,7 @@ public class InAppTests
 	public void internetCheckSendsOnOrOffAfterTheLoadingTimeAndCloseReachesTheReceiver()
 	{
 		reset();
+		openStore();
 		Receiver receiver = new GameObject("Receiver").AddComponent<Receiver>();
 
 		InAppController.checkInternetConnectionWithInit(receiver.gameObject, "online", "offline", 2, "closed");

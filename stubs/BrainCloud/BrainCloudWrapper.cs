@@ -84,13 +84,7 @@ namespace BrainCloud
 		{
 			string path = Environment.GetEnvironmentVariable("BRAINCLOUD_PROPERTIES");
 			if (string.IsNullOrEmpty(path)) return;
-			BrainCloudUpdater updater = (BrainCloudUpdater)UnityEngine.Object.FindObjectOfType(typeof(BrainCloudUpdater));
-			if (updater == null)
-			{
-				updater = new GameObject("BrainCloudUpdater").AddComponent<BrainCloudUpdater>();
-				UnityEngine.Object.DontDestroyOnLoad(updater);
-			}
-			updater.pending.Add(delegate { answer(path); });
+			Engine.answerLater(delegate { answer(path); });
 		}
 	}
 
@@ -124,19 +118,6 @@ namespace BrainCloud
 					failure(500, 0, JsonFx.Json.JsonWriter.Serialize(new Dictionary<string, object> { { "status", 500 }, { "message", e.Message } }), cbObject);
 				}
 			});
-		}
-	}
-
-	/// <summary>The client's update loop: gives the queued answers one frame after they were asked for.</summary>
-	public class BrainCloudUpdater : MonoBehaviour
-	{
-		internal readonly List<Action> pending = new List<Action>();
-
-		void Update()
-		{
-			Action[] due = pending.ToArray();
-			pending.Clear();
-			foreach (Action answer in due) answer();
 		}
 	}
 }

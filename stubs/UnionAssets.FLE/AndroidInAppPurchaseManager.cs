@@ -1,6 +1,8 @@
 // Stand-in for the Android billing plug-in (UnionAssets.FLE): set-up and product details succeed;
 // a purchase answers unpaid unless a test's own call has set answerPaid. A paid purchase goes into
-// the inventory and a consume takes it out. Answers come at once, through the listeners.
+// the inventory and a consume takes it out. Answers come through the listeners: set-up and product
+// details on a later frame, from the player loop, as the plug-in's native side gives them; purchase
+// and consume at once.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -54,12 +56,12 @@ namespace UnionAssets.FLE
 
 		public void loadStore(string base64EncodedPublicKey)
 		{
-			dispatch("on_billing_setup_finished", true, null);
+			Engine.answerLater(delegate { dispatch("on_billing_setup_finished", true, null); });
 		}
 
 		public void retrieveProducDetails()
 		{
-			dispatch("on_retrieve_produc_finished", true, null);
+			Engine.answerLater(delegate { dispatch("on_retrieve_produc_finished", true, null); });
 		}
 
 		public void purchase(string sku)

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's player loop (the host side, not a Unity API):
-// ticks the frame, sends application pause, loads scenes and resets for tests.
+// ticks the frame, sends application pause, loads scenes and resets for tests. As the engine does,
+// an exception from a script is logged and the loop goes on.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,13 +11,14 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static string pendingLevel;
+		static readonly List<Action> pluginAnswers = new List<Action>();
 
 		/// <summary>Told the name of each scene the engine loads, so that the host can build its objects.</summary>
 		public static Action<string> sceneLoading;
 
 		public static int frameCount { get; private set; }
 
-		/// <summary>One frame: Start before a script's first Update, then Update, coroutines, Invoke timers, LateUpdate and a pending scene load.</summary>
+		/// <summary>One frame: Start before a script's first Update, then the plug-ins' answers, Update, coroutines, Invoke timers, LateUpdate and a pending scene load.</summary>
 		public static void tick(float deltaTime)
 		{
 			frameCount++;
@@ -27,12 +29,19 @@ namespace UnityEngine
 				mb.started = true;
 				mb.call("Start", null);
 			}
+			Action[] due = pluginAnswers.ToArray();
+			pluginAnswers.Clear();
+			foreach (Action answer in due)
+			{
+				try { answer(); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
 			foreach (MonoBehaviour mb in running()) mb.call("Update", null);
 			foreach (MonoBehaviour mb in running())
 			{
 				foreach (var routine in mb.routines.ToArray())
 				{
-					if (mb.routines.Contains(routine) && !routine.Value.MoveNext()) mb.routines.Remove(routine);
+					if (mb.routines.Contains(routine) && !MonoBehaviour.step(routine.Value)) mb.routines.Remove(routine);
 				}
 			}
 			foreach (MonoBehaviour mb in running())
@@ -49,6 +58,12 @@ namespace UnityEngine
 			if (pendingLevel != null) loadPendingLevel();
 		}
 
+		/// <summary>For the stand-ins of plug-ins: an answer given on the next frame, as the plug-in's own side calls back.</summary>
+		public static void answerLater(Action answer)
+		{
+			pluginAnswers.Add(answer);
+		}
+
 		/// <summary>The application goes to the background (true) or comes back (false).</summary>
 		public static void pause(bool paused)
 		{
@@ -61,6 +76,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) go.destroyTree();
 			objects.Clear();
 			pendingLevel = null;
+			pluginAnswers.Clear();
 			sceneLoading = null;
 			frameCount = 0;
 			Application.loadedLevelName = string.Empty;

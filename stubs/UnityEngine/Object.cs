@@ -230,7 +230,7 @@ namespace UnityEngine
 		void startRoutine(string key, IEnumerator routine)
 		{
 			// runs at once up to its first yield, as the engine does
-			if (routine.MoveNext()) routines.Add(new KeyValuePair<string, IEnumerator>(key, routine));
+			if (step(routine)) routines.Add(new KeyValuePair<string, IEnumerator>(key, routine));
 		}
 
 		public void Invoke(string methodName, float time)
@@ -256,11 +256,31 @@ namespace UnityEngine
 				{
 					if (m.Name != methodName) continue;
 					int count = m.GetParameters().Length;
-					if (count == 0) return m.Invoke(this, null);
-					if (count == 1) return m.Invoke(this, new object[] { value });
+					try
+					{
+						if (count == 0) return m.Invoke(this, null);
+						if (count == 1) return m.Invoke(this, new object[] { value });
+					}
+					catch (TargetInvocationException e)
+					{
+						// the engine logs a script's exception and goes on
+						Debug.LogException(e.InnerException);
+						return null;
+					}
 				}
 			}
 			return null;
+		}
+
+		/// <summary>One step of a coroutine; an exception is logged and ends it.</summary>
+		internal static bool step(IEnumerator routine)
+		{
+			try { return routine.MoveNext(); }
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+				return false;
+			}
 		}
 
 		internal class Invocation
@@ -300,8 +320,10 @@ namespace UnityEngine
 			set { localPosition = parent == null ? value : value - parent.position; }
 		}
 
+		/// <summary>No turn without a target.</summary>
 		public void LookAt(Transform target)
 		{
+			if (target == null) return;
 			forward = (target.position - position).normalized;
 		}
 	}
