@@ -651,10 +651,9 @@ public class AnalyticsController
     public static void reportBuy(string category, string item_name)
     {
         // The Unity report is sent before the Google Analytics switches are checked, so it always
-        // goes out. It reads the since-last-inapp flag with false, and the Google Analytics block
-        // below reads it with true.
+        // goes out. Its first-buy-after-inapp answer is the one the Google Analytics block below uses.
         UnityAnalyticsController.Instance.reportBuy(category, item_name, 
-                                                    PrefsKeysMain.getPurchaseMadeSinceLastInapp(false), PrefsKeysMain.getLastInappValue(), 
+                                                    !PrefsKeysMain.getPurchaseMadeSinceLastInapp(true), PrefsKeysMain.getLastInappValue(), 
                                                     PrefsKeysMain.getInapsBought(), PrefsKeysMain.getInapsValue(),
                                                     PrefsKeysMain.getTotalTimePlayed(), PrefsKeysMain.getCurrentVersion(1000), PrefsKeysMain.getFirstVersion());
         

@@ -27,9 +27,6 @@ public class UnityAnalyticsController : MonoBehaviour {
 					if (instance != null)
 					{
 						DontDestroyOnLoad(instance.gameObject);
-						// Marks a newly found instance as not started, so StartSDK on it calls the
-						// service again.
-						instance.SdkStarted = false;
 					}
 				}
 				

@@ -219,11 +219,13 @@ public class AnalyticsTests
 		AnalyticsController.reportBuy("hat", "cap");
 		Assert.Equal(1, count("buyItem", "hat", "cap"));
 		Assert.Equal(0, count("FirstBuyAfterFirstInapp"));
+		Assert.False((bool)lastEvent("ItemPurchased")["isFirstAfterInapp"]);
 
 		PrefsKeysMain.addInapsBought(1);
 		PrefsKeysMain.setPurchaseMadeSinceLastInapp(false);
 		AnalyticsController.reportBuy("hat", "cap");
 		Assert.Equal(3, count("FirstBuyAfterFirstInapp", "hat"));
+		Assert.True((bool)lastEvent("ItemPurchased")["isFirstAfterInapp"]);
 
 		PrefsKeysMain.addInapsBought(1);
 		PrefsKeysMain.addInapsValue(5.6f);
@@ -333,6 +335,12 @@ public class AnalyticsTests
 		UnityAnalyticsController.Instance.reportInapp("Shop", 1.99f, 1, 1.99f, 10, 1120, 1000);
 		Assert.Equal(started + 1, UnityAnalytics.startCount);
 		Assert.Equal("1120_", lastEvent("InappPurchase")["appVersion"]);
+
+		// a report creates the controller first, then a scene's own wakes
+		relaunch();
+		UnityAnalyticsController.Instance.reportInapp("Shop", 1.99f, 1, 1.99f, 10, 1120, 1000);
+		new GameObject("Analytics").AddComponent<UnityAnalyticsController>();
+		Assert.Equal(started + 2, UnityAnalytics.startCount);
 	}
 
 	[Fact]
