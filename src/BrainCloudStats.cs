@@ -152,8 +152,11 @@ public class BrainCloudStats : MonoBehaviour {
 	{
 		this.app_version = PrefsKeysMain.getCurrentVersion(1000);
 
+#if UNITY_IOS
 		platformName = "ios";
+#else
 		platformName = "android";
+#endif
 	}
 
 

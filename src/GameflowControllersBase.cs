@@ -82,7 +82,7 @@ public class GameflowControllersBase : MonoBehaviour {
 	/// <summary>
 	/// Dummy for pauseGame.
 	/// </summary>
-	public void pauseGame(){
+	public virtual void pauseGame(){
 		Debug.LogWarning("GameflowController.pauseGame() function not set, using parent method which does nothing." +
 			"To make this method work create it in GameFlowController. It should pause the game and change GameState");	
 		
@@ -110,7 +110,7 @@ public class GameflowControllersBase : MonoBehaviour {
 	/// <summary>
 	/// Dummy for resumeGame.
 	/// </summary>
-	public void resumeGame(){
+	public virtual void resumeGame(){
 		Debug.LogWarning("GameflowController. resumeGame() function not set, using parent method which does nothing." +
 			"To make this method work create it in GameFlowController. It should resume game, restore time and show proper hud or other GUI stuff");
 	}

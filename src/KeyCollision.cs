@@ -20,13 +20,16 @@ public class KeyCollision : MonoBehaviour
 	public void OnTriggerEnter(Collider col)
 	{
 		// Fires once per overlapping collider; the whole pickup runs only for layers in
-		// collisionMask, and the object destroys itself at the end so a key is collected once.
+		// collisionMask and only while isActive, which the pickup clears so a key is collected once
+		// even before the deferred destroy.
 		int colObjectsLayer = col.gameObject.layer;
 		Transform parent = transform.parent;
 
 		// only do things with objects in layer mask
-		if (((1 << colObjectsLayer) & collisionMask.value) != 0)
+		if (isActive && ((1 << colObjectsLayer) & collisionMask.value) != 0)
 		{
+			isActive = false;
+
 			// Falls back to a RandomSpawner on the direct parent when none is assigned, and caches
 			// it in the field for later calls.
 			if (spawner == null && parent != null)

@@ -19,6 +19,7 @@ public class TimeController : MonoBehaviour
 
 	public void	slowMoFreezeTime()
 	{
+		StopAllCoroutines();
 		StartCoroutine(slowMo(true));
 	}
 
@@ -26,6 +27,7 @@ public class TimeController : MonoBehaviour
 
 	public void slowMoUnFreezeTime()
 	{
+		StopAllCoroutines();
 		StartCoroutine(slowMo(false));
 	}
 
@@ -40,8 +42,7 @@ public class TimeController : MonoBehaviour
 			freezeDuration = SLOW_MO_DURATION_UNFREEZE;
 		}
 		
-		// startTime is shared, so starting a new transition while another is running changes the
-		// timing of both coroutines.
+		// A new transition stops the running one first, so only one coroutine sets timeScale.
 		startTime = Time.realtimeSinceStartup;
 		
 		while (Time.realtimeSinceStartup < startTime + freezeDuration)

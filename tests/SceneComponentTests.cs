@@ -46,6 +46,7 @@ public class SceneComponentTests
 		Assert.True(key != null);
 
 		key.OnTriggerEnter(collider(8, false));
+		key.OnTriggerEnter(collider(8, false));
 		Assert.Equal(1, spawner.usedCount);
 		Assert.Same(spawner, key.spawner);
 		Assert.Equal(new[] { "collected Key" }, receiver.calls);
@@ -210,6 +211,30 @@ public class SceneComponentTests
 		Assert.InRange(Time.timeScale, 0.5f, 0.6f);
 		run(0.3f);
 		Assert.Equal(1f, Time.timeScale);
+
+		time.slowMoFreezeTime();
+		run(0.3f);
+		time.slowMoUnFreezeTime();
+		run(0.8f);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	class Gameflow : GameflowControllersBase
+	{
+		public override void pauseGame() { GameState.Instance.pausedGame = true; }
+		public override void resumeGame() { GameState.Instance.pausedGame = false; }
+	}
+
+	[Fact]
+	public void togglePauseRunsTheDerivedControllersPauseAndResume()
+	{
+		reset();
+		Gameflow gameflow = new GameObject("Gameflow").AddComponent<Gameflow>();
+
+		gameflow.togglePause();
+		Assert.True(GameState.Instance.pausedGame);
+		gameflow.togglePause();
+		Assert.False(GameState.Instance.pausedGame);
 	}
 
 	[Fact]

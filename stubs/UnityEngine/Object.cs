@@ -227,6 +227,11 @@ namespace UnityEngine
 			routines.RemoveAll(r => r.Key == methodName);
 		}
 
+		public void StopAllCoroutines()
+		{
+			routines.Clear();
+		}
+
 		void startRoutine(string key, IEnumerator routine)
 		{
 			// runs at once up to its first yield, as the engine does
