@@ -38,38 +38,38 @@ public class InAppController : MonoBehaviour {
 	}
 	
 	public void InApp_1(){
-		print("mixed_pack_2_dog");
-		InAppAndroid.purchase("mixed_pack_2_dog");
+		print(InAppValues.InApp_1_Key);
+		InAppAndroid.purchase(InAppValues.InApp_1_Key);
 		loadingBugProtection();
 	}
 	public void InApp_2(){
-		print("gem_pack_5_dog");
-		InAppAndroid.purchase("gem_pack_5_dog");
+		print(InAppValues.InApp_2_Key);
+		InAppAndroid.purchase(InAppValues.InApp_2_Key);
 		loadingBugProtection();
 	}
 	public void InApp_3(){
-		print("gold_pack_10_dog");
-		InAppAndroid.purchase("gold_pack_10_dog");
+		print(InAppValues.InApp_3_Key);
+		InAppAndroid.purchase(InAppValues.InApp_3_Key);
 		loadingBugProtection();
 	}
 	public void InApp_4(){
-		print("gem_pack_10_dog");
-		InAppAndroid.purchase("gem_pack_10_dog");
+		print(InAppValues.InApp_4_Key);
+		InAppAndroid.purchase(InAppValues.InApp_4_Key);
 		loadingBugProtection();
 	}
 	public void InApp_5(){
-		print("gem_pack_20_dog");
-		InAppAndroid.purchase("gem_pack_20_dog");
+		print(InAppValues.InApp_5_Key);
+		InAppAndroid.purchase(InAppValues.InApp_5_Key);
 		loadingBugProtection();
 	}
 	public void InApp_6(){
-		print("mixed_pack_50_dog");
-		InAppAndroid.purchase("mixed_pack_50_dog");
+		print(InAppValues.InApp_6_Key);
+		InAppAndroid.purchase(InAppValues.InApp_6_Key);
 		loadingBugProtection();
 	}
 	public void InApp_7(){
-		print("mixed_pack_100_dog");
-		InAppAndroid.purchase("mixed_pack_100_dog");
+		print(InAppValues.InApp_7_Key);
+		InAppAndroid.purchase(InAppValues.InApp_7_Key);
 		loadingBugProtection();
 	}
 

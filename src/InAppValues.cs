@@ -127,9 +127,9 @@ public static class InAppValues {
 			case InAppType.InApp_2:
 				return InApp_2_Cost;
 			case InAppType.InApp_3:
-				return 9.99f;
+				return InApp_3_Cost;
 			case InAppType.InApp_4:
-				return 9.99f;
+				return InApp_4_Cost;
 			case InAppType.InApp_5:
 				return InApp_5_Cost;
 			case InAppType.InApp_6:
@@ -149,9 +149,9 @@ public static class InAppValues {
 		case InApp_2_Key:
 			return InApp_2_Cost;
 		case InApp_3_Key:
-			return 9.99f;
+			return InApp_3_Cost;
 		case InApp_4_Key:
-			return 9.99f;
+			return InApp_4_Cost;
 		case InApp_5_Key:
 			return InApp_5_Cost;
 		case InApp_6_Key:
@@ -177,7 +177,7 @@ public static class InAppValues {
 			case InAppType.InApp_2:
 				return InApp_2_Gems;
 			case InAppType.InApp_3:
-				return 0;
+				return InApp_3_Gems;
 			case InAppType.InApp_4:
 				return InApp_4_Gems;
 			case InAppType.InApp_5:
@@ -202,13 +202,13 @@ public static class InAppValues {
 			case InAppType.InApp_1:
 				return InApp_1_Gold;
 			case InAppType.InApp_2:
-				return 0;
+				return InApp_2_Gold;
 			case InAppType.InApp_3:
 				return InApp_3_Gold;
 			case InAppType.InApp_4:
-				return 0;
+				return InApp_4_Gold;
 			case InAppType.InApp_5:
-				return 0;
+				return InApp_5_Gold;
 			case InAppType.InApp_6:
 				return InApp_6_Gold;
 			case InAppType.InApp_7:
@@ -228,7 +228,7 @@ public static class InAppValues {
 			case InApp_2_Key:
 				return InApp_2_Gems;
 			case InApp_3_Key:
-				return 0;
+				return InApp_3_Gems;
 			case InApp_4_Key:
 				return InApp_4_Gems;
 			case InApp_5_Key:
@@ -248,13 +248,13 @@ public static class InAppValues {
 			case InApp_1_Key:
 				return InApp_1_Gold;
 			case InApp_2_Key:
-				return 0;
+				return InApp_2_Gold;
 			case InApp_3_Key:
 				return InApp_3_Gold;
 			case InApp_4_Key:
-				return 0;
+				return InApp_4_Gold;
 			case InApp_5_Key:
-				return 0;
+				return InApp_5_Gold;
 			case InApp_6_Key:
 				return InApp_6_Gold;
 			case InApp_7_Key:

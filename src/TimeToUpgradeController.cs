@@ -100,7 +100,7 @@ internal static class TimeToUpgradeController
 			
 			Debug.Log("<color=lime> CHECK CONDITIONS  [3A] </color>");
 			// player has bought some other better character
-			if (playerUnlockedBetterCharacter(1))
+			if (playerUnlockedBetterCharacter(CHARACTER_FORCED_INDEX_FIRST))
 			{
 				catBought_FIRST = true;
 				shouldPopupAppear = false;
