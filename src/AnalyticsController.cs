@@ -705,10 +705,9 @@ public class AnalyticsController
         SendEventHitToGoogleAnalytics(first_inapp, inapp_name, first_inapp_tc_finished, PrefsKeys.getTimeChallengesFinished(0));
 
 
-        int timePlayedTake = 0;
         // Playtime is floored to whole units and the hit is skipped when that gives zero, so a
         // first purchase within the first unit of playtime sends no time hit.
-        timePlayedTake = Mathf.FloorToInt(PrefsKeysMain.getTotalTimePlayed());
+        int timePlayedTake = Mathf.FloorToInt(PrefsKeysMain.getTotalTimePlayed());
         if (timePlayedTake > 0)
             SendEventHitToGoogleAnalytics(first_inapp, inapp_name, first_inapp_time_played, timePlayedTake);
     }
@@ -1140,17 +1139,16 @@ public class AnalyticsController
         string typeString = clicked ? in_house_ads_interstitial_clicked : in_house_ads_interstitial_displayed;
         if (eventName == null || eventName == "NONE" || eventName == string.Empty)
             eventName = Application.loadedLevelName;
-        string texName = texNameInterstitial;
         if (PrefsKeysAnalytics.addEventsReported(in_house_ads_interstitial_tag + typeString + total, 1) == 1)
         {
             SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + first, eventName, 1);
-            SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + first, texName, 1);
+            SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + first, texNameInterstitial, 1);
             SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + first, gameName, 1);
             SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + first, adID, 1);
             SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + first, total, 1);
         }
         SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + total, eventName, 1);
-        SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + total, texName, 1);
+        SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + total, texNameInterstitial, 1);
         SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + total, gameName, 1);
         SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + total, adID, 1);
         SendEventHitToGoogleAnalytics(in_house_ads_interstitial_tag, typeString + total, total, 1);
@@ -1228,8 +1226,7 @@ public class AnalyticsController
         // whatever the old value was; only the global switch can stop it.
         PrefsKeysAnalytics.SetTimeMilestoneReportingEnabled(enabled);
         int currentVersion = PrefsKeysMain.getCurrentVersion();
-        string prefVersion = "unknown";
-        prefVersion = currentVersion.ToString();
+        string prefVersion = currentVersion.ToString();
         if (!AnalyticsSettings.REPORTING_ENABLED)
             return;
             SendEventHitToGoogleAnalytics(timeMilestone_tag, timeMilestoneReportingEnabled, prefVersion, 1);

@@ -130,9 +130,8 @@ public class BrainCloudConnect : MonoBehaviour {
 
 	private void AppendLog(string log, bool error = false)
 	{
-		string curLog = m_authStatus;
 		// Newest entry goes on top.
-		m_authStatus = "\n" + log +  "\n" + curLog;
+		m_authStatus = "\n" + log +  "\n" + m_authStatus;
 		if (error)
 		{
 			Debug.LogError(log);

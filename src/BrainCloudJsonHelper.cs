@@ -47,9 +47,7 @@ public class BrainCloudJsonHelper : MonoBehaviour {
 		if(!data.IsObject)
 			return null;
 
-		IDictionary dic = data as IDictionary;
-
-		return dic;
+		return data;
 
 	}
 

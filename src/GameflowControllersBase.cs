@@ -47,8 +47,7 @@ public class GameflowControllersBase : MonoBehaviour {
 		int minutes = (int)time / 60;
 		time = time % 60;
 		int seconds = (int)time;
-		string text = minutes.ToString("00") +":"+ seconds.ToString("00");
-		return text;
+		return minutes.ToString("00") +":"+ seconds.ToString("00");
 	}
 
 	/// <summary>

@@ -93,8 +93,7 @@ public static class PrefsKeysBackend
 	{
 		// Key is prefix + bundle name + current version. An empty string means no URL was recorded
 		// for this version.
-		string valueToReturn = SimpleCrypt.GetString(bundleDownloadedPrefix+bundleName+PrefsKeysMain.getCurrentVersion(1000), string.Empty);	
-		return valueToReturn;
+		return SimpleCrypt.GetString(bundleDownloadedPrefix+bundleName+PrefsKeysMain.getCurrentVersion(1000), string.Empty);	
 	}
 	
 	public static void setDownloadedBundleUrl(string bundleName,string url)
@@ -106,8 +105,7 @@ public static class PrefsKeysBackend
 	{
 		// -100 marks a bundle never recorded for the current version, so a stored version of 0
 		// stays distinguishable from absent.
-		int valueToReturn = SimpleCrypt.GetInt(bundleDownloadedVersionPrefix+bundleName+PrefsKeysMain.getCurrentVersion(1000),-100);	
-		return valueToReturn;
+		return SimpleCrypt.GetInt(bundleDownloadedVersionPrefix+bundleName+PrefsKeysMain.getCurrentVersion(1000),-100);	
 	}
 	
 	public static void setDownloadedBundleVersion(string bundleName,int ver)

@@ -134,7 +134,7 @@ public class SecondSplashScreen : MonoBehaviour
 		{
 			// Reads exactly two digits after "API-", e.g. "API-23" gives 23; a one-digit or
 			// non-numeric level makes int.Parse throw.
-			androidVersion = int.Parse(sysVersion.Substring(index+4, 2).ToString());
+			androidVersion = int.Parse(sysVersion.Substring(index+4, 2));
 			
 			// if Android 21 or above AND this language is not supported then change it to english
 			if (androidVersion >= 21)
