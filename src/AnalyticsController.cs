@@ -37,7 +37,7 @@ public class AnalyticsController
     private const string facebookClickedFirst = "facebook_ClickedFirst";
     private const string facebookClickedCnt = "facebook_ClickedTotal";
     private const string twitterClickedFirst = "twitter_ClickedFirst";
-    private const string twitterkClickedCnt = "twitter_ClickedTotal";
+    private const string twitterClickedCnt = "twitter_ClickedTotal";
     private const string everyplayButtonClickedFirst = "everyplay_ClickedFirst";
     private const string everyplayButtonClickedTotal = "everyplay_ClickedTotal";
     private const string facebookShareClickedFirst = "facebook_ShareClickedFirst";
@@ -417,8 +417,8 @@ public class AnalyticsController
             return;
         // The stored counter decides the first-time hit, while the total hit is sent on every call
         // regardless of the count.
-        int facebookClickReported = PrefsKeysAnalytics.addEventsReported(social_tag + twitterShareClickedTotal, 1);
-        if (facebookClickReported == 1)
+        int twitterClickReported = PrefsKeysAnalytics.addEventsReported(social_tag + twitterShareClickedTotal, 1);
+        if (twitterClickReported == 1)
         {
             SendEventHitToGoogleAnalytics(social_tag, twitterShareClickedFirst, sceneName, 1);
         }
@@ -437,13 +437,13 @@ public class AnalyticsController
         if (!AnalyticsSettings.REPORT_SOCIAL)
             return;
         StaticHelpers.Log("AnalyticsController.twitterClicked: " + sceneName);
-        int facebookClickReported = PrefsKeysAnalytics.addEventsReported(social_tag + twitterkClickedCnt, 1);
-        if (facebookClickReported == 1)
+        int twitterClickReported = PrefsKeysAnalytics.addEventsReported(social_tag + twitterClickedCnt, 1);
+        if (twitterClickReported == 1)
         {
             StaticHelpers.Log("AnalyticsController.twitterClickedFirst: " + sceneName);
             SendEventHitToGoogleAnalytics(social_tag, twitterClickedFirst, sceneName, 1);
         }
-        SendEventHitToGoogleAnalytics(social_tag, twitterkClickedCnt, sceneName, 1);
+        SendEventHitToGoogleAnalytics(social_tag, twitterClickedCnt, sceneName, 1);
     }
 
     public static void reportFacebookClicked(string sceneName)
@@ -572,8 +572,8 @@ public class AnalyticsController
             return;
         if (!PrefsKeysAnalytics.GetLeaderboardsReportingEnabled(false))
             return;
-        int epClickReported = PrefsKeysAnalytics.addEventsReported(LeaderboardsAndMore + leaderboardsClickedCnt, 1);
-        if (epClickReported == 1)
+        int leaderboardsClickReported = PrefsKeysAnalytics.addEventsReported(LeaderboardsAndMore + leaderboardsClickedCnt, 1);
+        if (leaderboardsClickReported == 1)
         {
             SendEventHitToGoogleAnalytics(LeaderboardsAndMore, leaderboardsClickedFirst, sceneName, 1);
         }
@@ -588,8 +588,8 @@ public class AnalyticsController
             return;
         if (!PrefsKeysAnalytics.GetLeaderboardsReportingEnabled(false))
             return;
-        int epClickReported = PrefsKeysAnalytics.addEventsReported(LeaderboardsAndMore + leaderboardsAuthedCnt, 1);
-        if (epClickReported == 1)
+        int leaderboardsAuthedReported = PrefsKeysAnalytics.addEventsReported(LeaderboardsAndMore + leaderboardsAuthedCnt, 1);
+        if (leaderboardsAuthedReported == 1)
         {
             SendEventHitToGoogleAnalytics(LeaderboardsAndMore, leaderboardsAuthedFirst, sceneName, 1);
         }

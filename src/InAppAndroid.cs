@@ -32,7 +32,7 @@ public class InAppAndroid : MonoBehaviour {
 			SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_product_purchased", OnProductPurchased);
 			SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_product_consumed", OnProductConsumed);
 			SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_billing_setup_finished", OnBillingConnected);
-			SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_retrieve_produc_finished", OnRetriveProductsFinised);
+			SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_retrieve_produc_finished", OnRetrieveProductsFinished);
 		}
 
 		if(!_isInited){
@@ -115,7 +115,7 @@ public class InAppAndroid : MonoBehaviour {
 		 
 	}
 
-	private static void OnRetriveProductsFinised(CEvent e) {
+	private static void OnRetrieveProductsFinished(CEvent e) {
 		BillingResult result = e.data as BillingResult;
 		if(result.isSuccess && billingConnected) {
 			_isInited = true;
